@@ -1,0 +1,29 @@
+public class Die_d6 : Die {
+
+    //
+    // Methods
+    //
+    public Die_d6 ()
+    {
+    }
+    protected override UnityEngine.Vector3 HitVector (int side)
+    {
+        int num = side;
+        switch (num) {
+        case 1:
+                return new UnityEngine.Vector3 (0f, 0f, 1f);
+        case 2:
+                return new UnityEngine.Vector3 (0f, -1f, 0f);
+        case 3:
+                return new UnityEngine.Vector3 (-1f, 0f, 0f);
+        case 4:
+                return new UnityEngine.Vector3 (1f, 0f, 0f);
+        case 5:
+                return new UnityEngine.Vector3 (0f, 1f, 0f);
+        case 6:
+                return new UnityEngine.Vector3 (0f, 0f, -1f);
+        default:
+                return UnityEngine.Vector3.zero;
+        }
+    }
+}
