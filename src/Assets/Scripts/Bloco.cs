@@ -162,7 +162,7 @@ public class Bloco : MonoBehaviour
 				ascendente.HabilitaCelula (indexAscendente, Color.red);
 			}
 		} else if (indexAscendente == 10) {
-			if (jogo.GetValorYam () > 0) {
+			if (jogo.GetValorFullHand () > 0) {
 				ascendente.HabilitaCelula (indexAscendente, cor);
 			} else {
 				ascendente.HabilitaCelula (indexAscendente, Color.red);

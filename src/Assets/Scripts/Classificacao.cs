@@ -20,6 +20,7 @@ public class Classificacao : Funcao
 
 	void Setup()
 	{
+		SetLanguage(gameManager.GetComponent<GameManager>().GetJogo().GetLanguage());
 		GameObject.Find("Canvas/Classificacao/SettingsWindow/Topo/Titulo").GetComponent<UnityEngine.UI.Text>().text = TEXTO_CLASSIFICACAO;
 		GameObject.Find ("ClassificacaoTexto").GetComponent<UnityEngine.UI.Text> ().text = "Rank\tScore\tName\n" + gameManager.GetComponent<GameManager>().GetJogo().GetUltimaClassificaoOnline();
 	}

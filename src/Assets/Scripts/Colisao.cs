@@ -14,7 +14,7 @@ public class Colisao : MonoBehaviour
 		try
 		{
 			animMaoEsquerda = GameObject.Find ("MaoEsquerda/hand_right").GetComponent<Animator> ();
-			animMaoDireita = GameObject.Find ("animMaoDireita/hand_left").GetComponent<Animator>();
+			animMaoDireita = GameObject.Find ("MaoDireita/hand_left").GetComponent<Animator>();
 			gameManager = GameObject.Find("GameManager").gameObject;
 		}
 		catch
