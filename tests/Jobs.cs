@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+using Combu;
+using UnityEngine;
+using Xunit;
+
+// One test a job (J1-J13), through the scene as the example builds it.
+public class Jobs : Cenario
+{
+    private const string round = "Canvas/Jogar/SettingsWindow/Jogar/Round/Round";
+    private const string soma = "txtSomaDosDados";
+
+    [Fact]
+    public void J1_StartCreatesTheProfileAndASecondStartReadsIt()
+    {
+        Iniciar();
+        Jogo jogo = gameManager.GetJogo();
+        string id = jogo.GetIdentificacaoDispositivo();
+        Assert.StartsWith("YAM_", id);
+        Assert.Equal("No Name " + id.Substring(0, 10), jogo.GetJogadorNome());
+        Assert.Equal("-dots", jogo.GetTexturaDado());
+        Assert.Equal("background0", GameObject.Find("Background").GetComponent<MeshRenderer>().material.name);
+        Assert.Equal("Launch Dice", Texto(soma));
+        Cena.Executar("ChangeMaterialBackground background1");
+        Cena.Executar("ChangeMaterialBackground background9");
+
+        Iniciar();
+        Assert.Equal(id, gameManager.GetJogo().GetIdentificacaoDispositivo());
+        Assert.Equal("No Name " + id.Substring(0, 10), gameManager.GetJogo().GetJogadorNome());
+        Assert.Equal("background1", GameObject.Find("Background").GetComponent<MeshRenderer>().material.name);
+    }
+
+    [Fact]
+    public void J2_TheDeviceAccountIsRegisteredAndAPostedScoreComesBackRanked()
+    {
+        CombuManager.platform = new CombuPlatform();
+        Iniciar();
+        Jogo jogo = gameManager.GetJogo();
+        Assert.Equal(jogo.GetIdentificacaoDispositivo(), CombuManager.localUser.userName);
+        Assert.Equal(jogo.GetJogadorNome(), CombuManager.localUser.name);
+
+        jogo.SetPontosTotal(321);
+        gameManager.LeaderboardsPost(jogo, "0");
+        Assert.Equal("1) \t\t\t321 \t\t" + jogo.GetJogadorNome() + "\n", jogo.GetUltimaClassificaoOnline());
+        Cena.Executar("UserLogout");
+        Assert.Null(CombuManager.localUser);
+    }
+
+    [Fact]
+    public void J3_ALaunchThrowsFiveDiceAndShowsTheirSumAndThePoints()
+    {
+        Iniciar();
+        Cena.Executar("LancarDados");
+        Cena.Executar(string.Empty);
+        Assert.Equal(5, Dice.Count());
+        Assert.Matches(@"^5 dice :( [1-6]){5} = \d+$", Texto(soma));
+        Assert.Equal(Jogar.GetPontosRodada() + " pts in Round", Texto("Resultado/Pontos"));
+    }
+
+    [Fact]
+    public void J4_ATakenOffDieIsThrownAgainAndAFallenOrCockedOneToo()
+    {
+        Iniciar();
+        Cena.Executar("LancarDados");
+        GameObject azul = GameObject.Find("blue");
+        Cena.Executar("RemoverDado red");
+        Assert.Null(GameObject.Find("red"));
+        Cena.Executar("LancarDados");
+        Assert.Equal(5, Dice.Count());
+        Assert.Same(azul, GameObject.Find("blue"));
+
+        GameObject.Find("green").transform.position = new Vector3(0, 300, 0);
+        Quaternion cocked = new Quaternion(0.3826834f, 0, 0, 0.9238795f);
+        GameObject.Find("white").transform.rotation = cocked;
+        Cena.Executar(string.Empty);
+        Assert.True(GameObject.Find("green").transform.position.y > 380);
+        Assert.NotEqual(cocked, GameObject.Find("white").transform.rotation);
+        Assert.DoesNotContain("?", Texto(soma));
+
+        Cena.Executar("RemoverDado blue");
+        Cena.Executar("LancarDados");
+        Cena.Executar("RemoverDado yellow");
+        Assert.NotNull(GameObject.Find("yellow"));
+    }
+
+    [Fact]
+    public void J5_ADieHittingASideMovesThatHandAndPlaysTheCollisionSound()
+    {
+        Iniciar();
+        Cena.Executar("LancarDados");
+        Cena.Executar("SetConfiguracaoSound true");
+        Vector3 dado = GameObject.Find("red").transform.localPosition;
+        Cena.Executar("red LateralEsquerda");
+        Cena.Executar("red LateralDireita");
+        Assert.Equal(new Vector3(dado.x + 6, dado.y + 2, dado.z), GameObject.Find("MaoEsquerda").transform.localPosition);
+        Assert.Equal(new Vector3(dado.x - 6, dado.y + 2, dado.z), GameObject.Find("MaoDireita").transform.localPosition);
+        Assert.Contains("sound: colisao", saida.ToString());
+    }
+
+    [Fact]
+    public void J6_RegisteringOpensTheCellsEachColumnAllows()
+    {
+        Iniciar();
+        Cena.Executar("LancarDados");
+        Faces(1, 1, 1, 2, 2);
+        Cena.Executar("RegistrarPontuacao");
+        Jogo jogo = gameManager.GetJogo();
+        Assert.Equal(" 1 1 1 2 2 ", jogo.GetSomaDados());
+        Assert.Equal(7, jogo.GetValorFullHand());
+        Assert.Equal("green", Aberta("Descendente", 0));
+        Assert.Null(Aberta("Descendente", 1));
+        Assert.Equal("red", Aberta("Ascendente", 15));
+        Assert.Equal("green", Aberta("Desordem", 10));
+        Assert.Equal("red", Aberta("Desordem", 2));
+        Assert.Equal("green", Aberta("Seco", 1));
+    }
+
+    [Fact]
+    public void J7_AChoiceWritesThePointsAndASecondOneReplacesIt()
+    {
+        Iniciar();
+        Cena.Executar("LancarDados");
+        Faces(1, 1, 1, 2, 2);
+        Cena.Executar("RegistrarPontuacao");
+        Cena.Executar("setValorDesordem 11");
+        Assert.Equal("37", Celula("Desordem", 10));
+        Cena.Executar("setValorDesordem 1");
+        Assert.Equal(string.Empty, Celula("Desordem", 10));
+        Assert.Equal("7", Celula("Desordem", 0));
+        Assert.Equal("7", Celula("Desordem", 6));
+        Assert.Equal("7", Celula("Desordem", 17));
+        Assert.Equal("Total  7", Texto("Tabela/Total"));
+    }
+
+    [Fact]
+    public void J8_ConfirmingWithoutAChoiceIsRefusedAndWithOneStartsTheNextRound()
+    {
+        Iniciar();
+        Cena.Executar("SetConfiguracaoSound true");
+        Cena.Executar("LancarDados");
+        Faces(1, 1, 1, 2, 2);
+        Cena.Executar("RegistrarPontuacao");
+        Cena.Executar("SalvarPontos");
+        Assert.Contains("sound: nao_permitido", saida.ToString());
+        Assert.Equal("1 of 52", Texto(round));
+
+        Cena.Executar("setValorDescendente 1");
+        Cena.Executar("SalvarPontos");
+        Assert.Equal("2 of 52", Texto(round));
+        Jogo salvo = new Jogo();
+        salvo.LoadPlayer();
+        Assert.StartsWith("7,", salvo.GetYamDescendente());
+    }
+
+    [Fact]
+    public void J9_TheLastCellPostsTheScoreShowsTheFinalPanelAndKeepsTheRecord()
+    {
+        string cheia = "1,1,1,1,1,1,,,,1,1,1,1,1,1,1,,";
+        Salvar(cheia, cheia, cheia, "1,1,1,1,1,1,,,,1,1,1,1,1,1,,,");
+        CombuManager.platform = new CombuPlatform();
+        Iniciar(false);
+        Assert.Equal("52 of 52", Texto(round));
+        Cena.Executar("LancarDados");
+        Faces(3, 3, 3, 3, 3);
+        Cena.Executar("RegistrarPontuacao");
+        Cena.Executar("setValorDesordem 16");
+        Cena.Executar("SalvarPontos");
+        Jogo jogo = gameManager.GetJogo();
+        Assert.Equal(51 + 15 + 60, jogo.GetPontosTotal());
+        Assert.Equal(jogo.GetPontosTotal(), jogo.GetMeuRecorde());
+        Assert.Equal("126", Texto("Fim/PontuacaoFinal"));
+        Assert.Equal(0f, GameObject.Find("Fim").transform.localPosition.y);
+        Assert.Contains("1) \t\t\t126 \t\tTester Jogador Numero Um", jogo.GetUltimaClassificaoOnline());
+    }
+
+    [Fact]
+    public void J10_TheSavedSheetComesBackOnlyOutsideTheFreeBuildAndNewGameEmptiesIt()
+    {
+        Salvar("5" + vazia, vazia, vazia, vazia);
+        Iniciar();
+        Assert.Equal(string.Empty, Celula("Descendente", 0));
+
+        Iniciar(false);
+        Assert.Equal("5", Celula("Descendente", 0));
+        Assert.Equal("2 of 52", Texto(round));
+        gameManager.GetJogo().SetSomaDados(" 1 2 3 3 6 ");
+        Cena.Executar("ContinuarRodada");
+        Assert.Equal("green", Aberta("Descendente", 1));
+
+        Cena.Executar("NewGame");
+        Assert.Equal(string.Empty, Celula("Descendente", 0));
+        Assert.Equal("1 of 52", Texto(round));
+        Jogo salvo = new Jogo();
+        salvo.LoadPlayer();
+        Assert.Equal(vazia, salvo.GetYamDescendente());
+    }
+
+    [Fact]
+    public void J11_TheLeaderboardScreenShowsItsTitleAndListAgainAfterAChange()
+    {
+        Iniciar();
+        Assert.Equal("High Score", Texto("Classificacao/SettingsWindow/Topo/Titulo"));
+        Assert.StartsWith("Rank\tScore\tName\n", Texto("ClassificacaoTexto"));
+        Cena.Executar("ChangeLanguage Portugues");
+        Cena.Executar("SetConfiguracaoAlterada true");
+        Assert.Equal("Classificação", Texto("Classificacao/SettingsWindow/Topo/Titulo"));
+        Assert.False(gameManager.GetConfiguracaoAlterada());
+    }
+
+    [Fact]
+    public void J12_EachOptionTakesEffect()
+    {
+        Iniciar();
+        Cena.Executar("ChangeMaterialDado 1");
+        Assert.True(GameObject.Find("Dado/Dado1").activeSelf);
+        Assert.False(GameObject.Find("Dado/Dado2").activeSelf);
+        Cena.Executar("LancarDados");
+        Assert.Equal("d6-red", GameObject.Find("red").GetComponent<MeshRenderer>().material.name);
+        Assert.DoesNotContain("sound:", saida.ToString());
+        Cena.Executar("SetConfiguracaoSound true");
+        Cena.Executar("RemoverDado red");
+        Assert.Contains("sound: remover_dado", saida.ToString());
+
+        Cena.Executar("SetConfiguracaoMusic true");
+        Cena.Executar("ChangeLanguage Portugues");
+        Cena.Executar("SetIdioma");
+        Assert.True(GameObject.Find("Canvas/Jogar/SettingsWindow").GetComponent<AudioSource>().enabled);
+        Assert.Equal("Meu Recorde", Texto("Canvas/Jogar/SettingsWindow/Jogar/Recorde/Titulo"));
+        Assert.Equal(new[] { "English", "Portugues" }, Jogar.GetCountry());
+        Assert.StartsWith("Yam se joga com cinco dados", Jogar.GetRegras());
+    }
+
+    [Fact]
+    public void J13_PanelsShowAndHideQuitEndsTheRunAndTheStoreOpens()
+    {
+        List<string> fim = new List<string>();
+        Application.quitting += () => fim.Add("quit");
+        Iniciar();
+        Cena.Executar("ShowTabela");
+        Assert.Equal(0f, GameObject.Find("Tabela").transform.localPosition.x);
+        Cena.Executar("HideTabela");
+        Assert.NotEqual(0f, GameObject.Find("Tabela").transform.localPosition.x);
+        Cena.Executar("ShowSair");
+        Assert.Equal(0f, GameObject.Find("Quit").transform.localPosition.y);
+        Cena.Executar("HideTabuleiro");
+        Assert.Equal(200f, GameObject.Find("Tabuleiro").transform.localPosition.y);
+        Cena.Executar("PlayStore");
+        Assert.Contains("open: market://details?id=br.com.qualavan.yahtzee", saida.ToString());
+        Cena.Executar("EncerrarJogo");
+        Assert.Equal(new[] { "quit" }, fim);
+    }
+}
