@@ -13,8 +13,8 @@ using UnityEngine.UI;
 public static class Cena
 {
     public const string bloco = "Canvas/Jogar/SettingsWindow/Tabela/Bloco";
-    public static readonly string[] colunas = { "Descendente", "Ascendente", "Seco", "Desordem" };
-    public static float segundos = 20f;
+    private static readonly string[] colunas = { "Descendente", "Ascendente", "Seco", "Desordem" };
+    private const float segundos = 20f;
 
     private static readonly string[] caminhos =
     {
@@ -111,7 +111,7 @@ public static class Cena
         return gameManager;
     }
 
-    public static GameObject Criar(string caminho)
+    private static GameObject Criar(string caminho)
     {
         GameObject objeto;
         if (!criados.TryGetValue(caminho, out objeto))
@@ -182,7 +182,7 @@ public static class Cena
     }
 
     // Prints each Text whose content changed, and the open cells when they changed.
-    public static void Mostrar()
+    private static void Mostrar()
     {
         foreach (Text texto in UnityEngine.Object.FindObjectsOfType<Text>())
         {

@@ -22,11 +22,6 @@ namespace UnityEngine
             return objeto != null && !objeto.destruido;
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         internal Object Clonar()
         {
             return (Object)MemberwiseClone();
@@ -233,7 +228,7 @@ namespace UnityEngine
     // The host's part of the engine: a new scene, prefabs kept out of it, and the loop that runs game time.
     public static class Engine
     {
-        public const float frame = 0.05f;
+        private const float frame = 0.05f;
 
         internal class Rotina
         {
@@ -358,7 +353,6 @@ namespace UnityEngine
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
         public float magnitude
         {
@@ -480,7 +474,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             string arquivo = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
-            return File.Exists(arquivo) ? new TextAsset { name = Path.GetFileName(path), texto = File.ReadAllText(arquivo) } : Load(path, typeof(Material));
+            return File.Exists(arquivo) ? new TextAsset { texto = File.ReadAllText(arquivo) } : null;
         }
 
         public static Object Load(string path, Type systemTypeInstance)
