@@ -62,7 +62,7 @@ public static class Cena
         Engine.NewScene();
         criados = new Dictionary<string, GameObject>();
         vistos = new Dictionary<Text, string>();
-        abertas = string.Empty;
+        abertas = "none";
         foreach (string caminho in caminhos)
             Criar(caminho);
         foreach (string coluna in colunas)
@@ -198,9 +198,10 @@ public static class Cena
                 if (celula.GetComponent<Button>().enabled)
                     celulas.Add("setValor" + coluna + " " + (i + 1) + (celula.GetComponent<Image>().color.Equals(Color.red) ? " (red)" : " (green)"));
             }
-        if (string.Join(", ", celulas) != abertas)
-            Console.WriteLine("open cells: " + (celulas.Count == 0 ? "none" : string.Join(", ", celulas)));
-        abertas = string.Join(", ", celulas);
+        string lista = celulas.Count == 0 ? "none" : string.Join(", ", celulas);
+        if (lista != abertas)
+            Console.WriteLine("open cells: " + lista);
+        abertas = lista;
     }
 
     private static string Caminho(Transform t)
