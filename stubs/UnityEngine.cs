@@ -152,11 +152,12 @@ namespace UnityEngine
                 Engine.Chamar(componente, methodName, value);
         }
 
-        // By name, or by a path that ends the object's path in the hierarchy; switched-off objects too.
+        // By name, or by a path that ends the object's path in the hierarchy; as in Unity, switched-off objects are
+        // not found (Transform.Find finds them among a parent's children).
         public static GameObject Find(string name)
         {
             string[] partes = name.Split('/');
-            return Engine.objetos.FirstOrDefault(o => o.Termina(partes));
+            return Engine.objetos.FirstOrDefault(o => o.activeInHierarchy && o.Termina(partes));
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
@@ -214,6 +215,11 @@ namespace UnityEngine
         {
             get { return parent == null ? localPosition : parent.position + localPosition; }
             set { localPosition = parent == null ? value : value - parent.position; }
+        }
+
+        public Transform Find(string n)
+        {
+            return filhos.FirstOrDefault(f => f.gameObject.name == n);
         }
 
         public void SetParent(Transform p)

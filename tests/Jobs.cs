@@ -49,11 +49,15 @@ public class Jobs : Cenario
     public void J3_ALaunchThrowsFiveDiceAndShowsTheirSumAndThePoints()
     {
         Iniciar();
+        Cena.Executar(string.Empty);
+        Assert.NotNull(GameObject.Find("SomaDosDados/Hand"));
         Cena.Executar("LancarDados");
         Cena.Executar(string.Empty);
         Assert.Equal(5, Dice.Count());
         Assert.Matches(@"^5 dice :( [1-6]){5} = \d+$", Texto(soma));
         Assert.Equal(Jogar.GetPontosRodada() + " pts in Round", Texto("Resultado/Pontos"));
+        Cena.Executar(string.Empty);
+        Assert.NotNull(GameObject.Find("Registrar/Hand"));
     }
 
     [Fact]
@@ -212,13 +216,17 @@ public class Jobs : Cenario
         Iniciar();
         Cena.Executar("ChangeMaterialDado 1");
         Assert.True(GameObject.Find("Dado/Dado1").activeSelf);
-        Assert.False(GameObject.Find("Dado/Dado2").activeSelf);
+        Assert.Null(GameObject.Find("Dado/Dado2"));
         Cena.Executar("LancarDados");
         Assert.Equal("d6-red", GameObject.Find("red").GetComponent<MeshRenderer>().material.name);
+        Cena.Executar("ChangeMaterialDado 2");
+        Assert.NotNull(GameObject.Find("Dado/Dado2"));
         Assert.DoesNotContain("sound:", saida.ToString());
         Cena.Executar("SetConfiguracaoSound true");
         Cena.Executar("RemoverDado red");
         Assert.Contains("sound: remover_dado", saida.ToString());
+        Cena.Executar("SetConfiguracaoSound false");
+        Assert.NotNull(GameObject.Find("Sounds/OFF"));
 
         Cena.Executar("SetConfiguracaoMusic true");
         Cena.Executar("ChangeLanguage Portugues");
@@ -227,6 +235,8 @@ public class Jobs : Cenario
         Assert.Equal("Meu Recorde", Texto("Canvas/Jogar/SettingsWindow/Jogar/Recorde/Titulo"));
         Assert.Equal(new[] { "English", "Portugues" }, Jogar.GetCountry());
         Assert.StartsWith("Yam se joga com cinco dados", Jogar.GetRegras());
+        Cena.Executar("SetConfiguracaoMusic false");
+        Assert.NotNull(GameObject.Find("Music/OFF"));
     }
 
     [Fact]

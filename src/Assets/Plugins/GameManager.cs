@@ -228,12 +228,12 @@ public class GameManager : Funcao
         if( material == 1 )
         {
             jogo.SetTexturaDado(String.Empty);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado/Dado1").SetActive(true);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado/Dado2").SetActive(false);            
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado").transform.Find("Dado1").gameObject.SetActive(true);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado").transform.Find("Dado2").gameObject.SetActive(false);            
         }else if(material == 2){
             jogo.SetTexturaDado("-dots");
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado/Dado1").SetActive(false);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado/Dado2").SetActive(true);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado").transform.Find("Dado1").gameObject.SetActive(false);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Dado").transform.Find("Dado2").gameObject.SetActive(true);
         }
     }
     public void SetConfiguracaoSound(bool bValue)
@@ -242,11 +242,11 @@ public class GameManager : Funcao
         jogo.SetSoundOn(bSoundOn);
         if( jogo.isSoundOn() )
         {
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds/OFF").SetActive(false);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds/ON").SetActive(true);            
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds").transform.Find("OFF").gameObject.SetActive(false);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds").transform.Find("ON").gameObject.SetActive(true);            
         }else{
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds/OFF").SetActive(true);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds/ON").SetActive(false);            
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds").transform.Find("OFF").gameObject.SetActive(true);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Sounds").transform.Find("ON").gameObject.SetActive(false);            
         }
             
     }
@@ -262,11 +262,11 @@ public class GameManager : Funcao
         jogo.SetMusicOn(bMusicOn);
         if( jogo.isMusicOn() )
         {
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music/OFF").SetActive(false);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music/ON").SetActive(true);            
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music").transform.Find("OFF").gameObject.SetActive(false);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music").transform.Find("ON").gameObject.SetActive(true);            
         }else{
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music/OFF").SetActive(true);
-            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music/ON").SetActive(false);            
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music").transform.Find("OFF").gameObject.SetActive(true);
+            GameObject.Find("Canvas/Opcoes/SettingsWindow/OptionsMenu/Music").transform.Find("ON").gameObject.SetActive(false);            
         }
     }
 

@@ -876,12 +876,12 @@ public class JogarDadosManager : Funcao
     private void SetHandLancarDados(bool value)
     {
 		tempoMostrarHand = Time.time + tempoEsperaMostrarHand;
-		GameObject.Find ("Canvas/Jogar/SettingsWindow/Jogar/EsconderTudo/SomaDosDados/Hand").gameObject.SetActive (value);
+		GameObject.Find ("Canvas/Jogar/SettingsWindow/Jogar/EsconderTudo/SomaDosDados").transform.Find ("Hand").gameObject.SetActive (value);
     }
 
     private void SetHandRegistrarPontuacao(bool value)
     {
-        GameObject.Find("Canvas/Jogar/SettingsWindow/Jogar/Resultado/Registrar/Hand").gameObject.SetActive(value);
+        GameObject.Find("Canvas/Jogar/SettingsWindow/Jogar/Resultado/Registrar").transform.Find("Hand").gameObject.SetActive(value);
     }
 
     public void DisplayRound (bool mostrar)
