@@ -116,6 +116,18 @@ public class Jobs : Cenario
         Assert.Equal("green", Aberta("Desordem", 10));
         Assert.Equal("red", Aberta("Desordem", 2));
         Assert.Equal("green", Aberta("Seco", 1));
+
+        string quadraEYam = ",,,,,,,,,1,,,,,,1,,";
+        Salvar(quadraEYam, quadraEYam, quadraEYam, quadraEYam);
+        Iniciar(false);
+        Cena.Executar("LancarDados");
+        Faces(3, 3, 3, 3, 3);
+        Cena.Executar("RegistrarPontuacao");
+        Assert.Equal(0, gameManager.GetJogo().GetValorYam());
+        gameManager.GetJogo().SetSomaDados(string.Empty);
+        Faces(1, 1, 1, 2, 2);
+        Cena.Executar("RegistrarPontuacao");
+        Assert.Equal(30, gameManager.GetJogo().GetPontosBonus());
     }
 
     [Fact]

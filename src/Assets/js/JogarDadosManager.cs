@@ -292,27 +292,27 @@ public class JogarDadosManager : Funcao
         
         DesabilitarEfeitoFx();
         
-        if (!scriptBloco.quadraDisponivel())
+        if (valorQuadra > 0 && !scriptBloco.quadraDisponivel())
         {
             valorQuadra = 0;
             pontosBonus = 0;
         }
-        else if (!scriptBloco.fullHandDisponivel())
+        else if (valorFullHand > 0 && !scriptBloco.fullHandDisponivel())
         {
             valorFullHand = 0;
             pontosBonus = 0;
         }
-        else if (!scriptBloco.sequenciaMinimaDisponivel())
+        else if (valorSequenciaMinima > 0 && !scriptBloco.sequenciaMinimaDisponivel())
         {
             valorSequenciaMinima = 0;
             pontosBonus = 0;
         }
-        else if (!scriptBloco.sequenciaMaximaDisponivel())
+        else if (valorSequenciaMaxima > 0 && !scriptBloco.sequenciaMaximaDisponivel())
         {
             valorSequenciaMaxima = 0;
             pontosBonus = 0;
         }
-        else if (!scriptBloco.yamDisponivel())
+        else if (valorYam > 0 && !scriptBloco.yamDisponivel())
         {
             valorYam = 0;
             pontosBonus = 0;
