@@ -267,6 +267,10 @@ public class Jobs : Cenario
         Assert.Equal(200f, GameObject.Find("Tabuleiro").transform.localPosition.y);
         Cena.Executar("PlayStore");
         Assert.Contains("open: market://details?id=br.com.qualavan.yahtzee", saida.ToString());
+        Cena.Executar("ShowBotaoSairJogarDados");
+        Assert.Equal(-200f, GameObject.Find("Button/QuitButton").transform.localPosition.x);
+        Cena.Executar("HideBotaoSairJogarDados");
+        Assert.Equal(1000f, GameObject.Find("Button/QuitButton").transform.localPosition.x);
         Cena.Executar("EncerrarJogo");
         Assert.Equal(new[] { "quit" }, fim);
     }

@@ -344,12 +344,12 @@ public class Funcao : MonoBehaviour
 
     public void HideBotaoSairJogarDados ()
     {
-        this._BotaoVoltarJogarDados (1000f);
+        this._BotaoSairJogarDados (1000f);
     }
 
     public void ShowBotaoSairJogarDados ()
     {
-        this._BotaoVoltarJogarDados (-200f);
+        this._BotaoSairJogarDados (-200f);
     }
 
     public void HidePontuacaoFinal ()
