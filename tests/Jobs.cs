@@ -37,6 +37,9 @@ public class Jobs : Cenario
         Jogo jogo = gameManager.GetJogo();
         Assert.Equal(jogo.GetIdentificacaoDispositivo(), CombuManager.localUser.userName);
         Assert.Equal(jogo.GetJogadorNome(), CombuManager.localUser.name);
+        bool entrou = true;
+        CombuManager.platform.Authenticate<CombuUser>(jogo.GetIdentificacaoDispositivo(), "_x_", (ok, erro) => entrou = ok);
+        Assert.False(entrou);
 
         jogo.SetPontosTotal(321);
         gameManager.LeaderboardsPost(jogo, "0");

@@ -29,7 +29,7 @@ public class GameManager : Funcao
         CriaJogador();    
         StartCoroutine(DelayAction(4,() => 
         {
-            UserLogin(jogo.GetIdentificacaoDispositivo(), "_x_");
+            UserLogin(jogo.GetIdentificacaoDispositivo(), jogo.GetSenha());
         })); 
 
         Setup();
@@ -92,7 +92,7 @@ public class GameManager : Funcao
         } 
         else 
         {
-            UserRegister(jogo.GetIdentificacaoDispositivo(), "_x_");
+            UserRegister(jogo.GetIdentificacaoDispositivo(), jogo.GetSenha());
         }
     }
 
@@ -106,7 +106,7 @@ public class GameManager : Funcao
         {
             if (success) 
             {
-                UserLogin(jogo.GetIdentificacaoDispositivo(), "_x_");
+                UserLogin(jogo.GetIdentificacaoDispositivo(), jogo.GetSenha());
             } 
             else 
             {
@@ -175,6 +175,11 @@ public class GameManager : Funcao
             jogo.SetTexturaDado("-dots");
             jogo.SetUltimaClassificaoOnline("Online classification not available.\n Requires Internet connection .");
             jogo.SavePlayer();                                                  
+        }
+        if (jogo.GetSenha().Equals(String.Empty))
+        {
+            jogo.SetSenha(Guid.NewGuid().ToString("N"));
+            jogo.SavePlayer();
         }
         ChangeMaterialBackground(jogo.GetBackGround());
         Setup();

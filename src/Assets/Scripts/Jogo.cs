@@ -7,6 +7,7 @@ using UnityEngine;
 public class Jogo
 {
     public string identificacaoDispositivo = string.Empty;
+    public string senha = string.Empty;
     public string jogadorNome = string.Empty;
     public string backGround = string.Empty;
     public string language = "English";
@@ -64,6 +65,16 @@ public class Jogo
     public void SetIdentificacaoDispositivo(string valor)
     {
         identificacaoDispositivo = valor;
+    }
+
+    public string GetSenha()
+    {
+        return senha;
+    }
+
+    public void SetSenha(string valor)
+    {
+        senha = valor;
     }
 
     public string GetJogadorNome()
