@@ -55,8 +55,8 @@ public class GameManager : Funcao
     {
 
     }
-    public // Update user
-    void UserUpdate(string nome) 
+    // Update user
+    public void UserUpdate(string nome) 
     {
         CombuManager.localUser.name = nome;
         CombuManager.localUser.Update((bool success, string error) => 
@@ -71,8 +71,8 @@ public class GameManager : Funcao
         });
     }
 
-    public // Login
-    void UserLogin(string userName, string password) 
+    // Login
+    public void UserLogin(string userName, string password) 
     {
         CombuManager.platform.Authenticate<CombuUser>(userName, password, OnUserLogin);
     }
@@ -82,8 +82,8 @@ public class GameManager : Funcao
         CombuManager.platform.Logout(null);
     }
 
-    protected // Login result
-    void OnUserLogin(bool success, string error) 
+    // Login result
+    protected void OnUserLogin(bool success, string error) 
     {
         if (success) 
         {
@@ -96,8 +96,8 @@ public class GameManager : Funcao
         }
     }
 
-    public // Register user
-    void UserRegister(string userName, string password) 
+    // Register user
+    public void UserRegister(string userName, string password) 
     {
         User user = new User();
         user.userName = userName;
@@ -115,8 +115,8 @@ public class GameManager : Funcao
             }
         });
     }
-    public // Post new leaderboards
-    void LeaderboardsPost(Jogo jogo,string time ) 
+    // Post new leaderboards
+    public void LeaderboardsPost(Jogo jogo,string time ) 
     {
         CombuManager.platform.ReportScore(jogo.GetPontosTotal().ToString(), time, leaderboardsId.ToString(), jogo.GetIdentificacaoDispositivo(),jogo.GetJogadorNome(), (bool success) => 
         {
@@ -129,8 +129,8 @@ public class GameManager : Funcao
             }
         });
     }    
-    public // Play Sound
-    void PlaySound(int i, float volume) 
+    // Play Sound
+    public void PlaySound(int i, float volume) 
     {
         try{
             if( bSoundOn )
@@ -316,6 +316,4 @@ public class GameManager : Funcao
         Application.OpenURL( "market://details?id=br.com.qualavan.yahtzee" );
     }
 
-
-    private static Action<bool, string> dm;
 }
