@@ -1,15 +1,8 @@
 public class Die_d10 : Die {
 
-    //
-    // Methods
-    //
-    public Die_d10 ()
-    {
-    }
     protected override UnityEngine.Vector3 HitVector (int side)
     {
-        int num = side;
-        switch (num) {
+        switch (side) {
         case 1:
                 return new UnityEngine.Vector3 (0.4f, -0.7f, 0.7f);
         case 2:

@@ -1,15 +1,8 @@
 public class Die_d6 : Die {
 
-    //
-    // Methods
-    //
-    public Die_d6 ()
-    {
-    }
     protected override UnityEngine.Vector3 HitVector (int side)
     {
-        int num = side;
-        switch (num) {
+        switch (side) {
         case 1:
                 return new UnityEngine.Vector3 (0f, 0f, 1f);
         case 2:
