@@ -381,7 +381,7 @@ public class JogarDadosManager : Funcao
         }
         else if (! GameObject.Find("TrashRed").GetComponentInChildren<Text>().text.Equals("0"))
         {
-            MoverBotaoDado("Red", -223);
+            MoverBotaoDado("Red", DADO_POSICAO_1);
         }
 
         if ((Dice.Pontos("green") == 0) || (lancamento > LANCAMENTO_TERCEIRO))
@@ -390,7 +390,7 @@ public class JogarDadosManager : Funcao
         }
         else if (! GameObject.Find("TrashGreen").GetComponentInChildren<Text>().text.Equals("0"))
         {
-            MoverBotaoDado("Green", -97);
+            MoverBotaoDado("Green", DADO_POSICAO_2);
         }
 
         if ((Dice.Pontos("blue") == 0) || (lancamento > LANCAMENTO_TERCEIRO))
@@ -399,7 +399,7 @@ public class JogarDadosManager : Funcao
         }
         else if (!GameObject.Find("TrashBlue").GetComponentInChildren<Text>().text.Equals("0"))
         {
-            MoverBotaoDado("Blue", 20);
+            MoverBotaoDado("Blue", DADO_POSICAO_3);
         }
 
         if ((Dice.Pontos("yellow") == 0) || (lancamento > LANCAMENTO_TERCEIRO))
@@ -408,7 +408,7 @@ public class JogarDadosManager : Funcao
         }
         else if (!GameObject.Find("TrashYellow").GetComponentInChildren<Text>().text.Equals("0"))
         {
-            MoverBotaoDado("Yellow", 133);
+            MoverBotaoDado("Yellow", DADO_POSICAO_4);
         }
 
         if ((Dice.Pontos("white") == 0) || (lancamento > LANCAMENTO_TERCEIRO))
@@ -417,7 +417,7 @@ public class JogarDadosManager : Funcao
         }
         else if (!GameObject.Find("TrashWhite").GetComponentInChildren<Text>().text.Equals("0"))
         {
-            MoverBotaoDado("White", 249);
+            MoverBotaoDado("White", DADO_POSICAO_5);
         }
     }
 

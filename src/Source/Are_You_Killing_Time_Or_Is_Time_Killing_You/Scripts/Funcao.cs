@@ -257,7 +257,7 @@ public class Funcao : MonoBehaviour
 
     public Vector3 Force (GameObject spawn)
     {
-        Vector3 b = Vector3.zero + new Vector3 (UnityEngine.Random.value * 10f + 2f, UnityEngine.Random.value * Funcao.DADO_POSICAO_3 + 2f, UnityEngine.Random.value * -15f - 2f);
+        Vector3 b = Vector3.zero + new Vector3 (UnityEngine.Random.value * 10f + 2f, UnityEngine.Random.value * 20f + 2f, UnityEngine.Random.value * -15f - 2f);
         return Vector3.Lerp (spawn.transform.position, b, 1f).normalized * (UnityEngine.Random.value * -4f - 10f);
     }
 
