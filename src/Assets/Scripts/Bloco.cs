@@ -120,11 +120,11 @@ public class Bloco : MonoBehaviour
 		} else if (indexDescendente == 13) {
 			descendente.HabilitaCelula (indexDescendente, cor);
 		} else if (indexDescendente == 14) {
-			string valorAscendente = descendente.getCelula (13);
+			string valorMinimo = descendente.getCelula (13);
 
-			if (!valorAscendente.Equals (string.Empty)) {
-				if (!valorAscendente.Equals ("0")) {
-					if (int.Parse (valorAscendente) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+			if (!valorMinimo.Equals (string.Empty)) {
+				if (!valorMinimo.Equals ("0")) {
+					if (int.Parse (valorMinimo) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 						descendente.HabilitaCelula (indexDescendente, cor);
 					} else {
 						descendente.HabilitaCelula (indexDescendente, Color.red);
@@ -180,11 +180,11 @@ public class Bloco : MonoBehaviour
 				ascendente.HabilitaCelula (indexAscendente, Color.red);
 			}
 		} else if (indexAscendente == 13) {
-			string valorDescendente = ascendente.getCelula (14);
+			string valorMaximo = ascendente.getCelula (14);
 
-			if (!valorDescendente.Equals (string.Empty)) {
-				if (!valorDescendente.Equals ("0")) {
-					if (int.Parse (valorDescendente) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+			if (!valorMaximo.Equals (string.Empty)) {
+				if (!valorMaximo.Equals ("0")) {
+					if (int.Parse (valorMaximo) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 						ascendente.HabilitaCelula (indexAscendente, cor);
 					} else {
 						ascendente.HabilitaCelula (indexAscendente, Color.red);
@@ -209,8 +209,8 @@ public class Bloco : MonoBehaviour
 	{
 		Color cor = Color.green;
 		jogo = gameManager.GetComponent<GameManager> ().GetJogo ();
-		bool descendentePreenchido = false;
-		bool ascendentePreenchido = false;
+		bool minimoPreenchido = false;
+		bool maximoPreenchido = false;
 		for (int i = 0; i < linhas; i++) {
 			if (i > -1 && i < 6) {
 				if (desordem.getCelula (i).Equals (string.Empty)) {
@@ -254,12 +254,12 @@ public class Bloco : MonoBehaviour
 				}
 				
 			} else if (i == 13) {
-				string valorAscendente = desordem.getCelula (14);
+				string valorMaximo = desordem.getCelula (14);
 
-				if (!valorAscendente.Equals (string.Empty)) {
-					ascendentePreenchido = true;
-					if (!valorAscendente.Equals ("0")) {
-						if (int.Parse (valorAscendente) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+				if (!valorMaximo.Equals (string.Empty)) {
+					maximoPreenchido = true;
+					if (!valorMaximo.Equals ("0")) {
+						if (int.Parse (valorMaximo) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 							desordem.HabilitaCelula (i, cor);
 						} else {
 							desordem.HabilitaCelula (i, Color.red);
@@ -272,12 +272,12 @@ public class Bloco : MonoBehaviour
 				}
 
 			} else if (i == 14) {
-				string valorDescendente = desordem.getCelula (13);
+				string valorMinimo = desordem.getCelula (13);
 
-				if (!valorDescendente.Equals (string.Empty)) {
-					descendentePreenchido = true;
-					if (!valorDescendente.Equals ("0")) {
-						if (int.Parse (valorDescendente) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+				if (!valorMinimo.Equals (string.Empty)) {
+					minimoPreenchido = true;
+					if (!valorMinimo.Equals ("0")) {
+						if (int.Parse (valorMinimo) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 							desordem.HabilitaCelula (i, cor);
 						} else {
 							desordem.HabilitaCelula (i, Color.red);
@@ -300,10 +300,10 @@ public class Bloco : MonoBehaviour
 			}
 		}
 
-		if (descendentePreenchido) {
+		if (minimoPreenchido) {
 			desordem.DesabilitaCelula (13, Color.white);
 		}
-		if (ascendentePreenchido) {
+		if (maximoPreenchido) {
 			desordem.DesabilitaCelula (14, Color.white);
 		}
 	}
@@ -312,8 +312,8 @@ public class Bloco : MonoBehaviour
 	{
 		Color cor = Color.green;
 		jogo = gameManager.GetComponent<GameManager> ().GetJogo ();
-		bool descendentePreenchido = false;
-		bool ascendentePreenchido = false;
+		bool minimoPreenchido = false;
+		bool maximoPreenchido = false;
 		seco.DesabilitaColuna ();
 		for (int i = 0; i < linhas; i++) {
 
@@ -360,12 +360,12 @@ public class Bloco : MonoBehaviour
 					}
 					
 				} else if (i == 13) {
-					string valorAscendente = seco.getCelula (14);
+					string valorMaximo = seco.getCelula (14);
 					
-					if (!valorAscendente.Equals (string.Empty)) {
-						ascendentePreenchido = true;
-						if (!valorAscendente.Equals ("0")) {
-							if (int.Parse (valorAscendente) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+					if (!valorMaximo.Equals (string.Empty)) {
+						maximoPreenchido = true;
+						if (!valorMaximo.Equals ("0")) {
+							if (int.Parse (valorMaximo) > (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 								seco.HabilitaCelula (i, cor);
 							} else {
 								seco.HabilitaCelula (i, Color.red);
@@ -378,12 +378,12 @@ public class Bloco : MonoBehaviour
 					}
 					
 				} else if (i == 14) {
-					string valorDescendente = seco.getCelula (13);
+					string valorMinimo = seco.getCelula (13);
 					
-					if (!valorDescendente.Equals (string.Empty)) {
-						descendentePreenchido = true;
-						if (!valorDescendente.Equals ("0")) {
-							if (int.Parse (valorDescendente) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
+					if (!valorMinimo.Equals (string.Empty)) {
+						minimoPreenchido = true;
+						if (!valorMinimo.Equals ("0")) {
+							if (int.Parse (valorMinimo) < (jogo.GetPontosRodada () + jogo.GetPontosBonus ())) {
 								seco.HabilitaCelula (i, cor);
 							} else {
 								seco.HabilitaCelula (i, Color.red);
@@ -412,10 +412,10 @@ public class Bloco : MonoBehaviour
 			}
 		}
 
-		if (descendentePreenchido) {
+		if (minimoPreenchido) {
 			seco.DesabilitaCelula (13, Color.white);
 		}
-		if (ascendentePreenchido) {
+		if (maximoPreenchido) {
 			seco.DesabilitaCelula (14, Color.white);
 		}
 	}
