@@ -317,7 +317,7 @@ public class Bloco : MonoBehaviour
 		seco.DesabilitaColuna ();
 		for (int i = 0; i < linhas; i++) {
 
-			if (jogo.GetLancamento() == 1) { 
+			if (jogo.GetLancamento() == JogarDadosManager.LANCAMENTO_PRIMEIRO) { 
 				if (i >= 0 && i <= 5) {
 					if (seco.getCelula (i).Equals (string.Empty)) {
 						if (jogo.GetSomaDados().IndexOf ((i + 1).ToString ()) != -1) {
