@@ -656,9 +656,9 @@ public class JogarDadosManager : Funcao
         GameObject go = (GameObject)Instantiate(goEfeito, Vector3.zero, Quaternion.identity);
         if (go != null)
         {
-            Text[] textQuadra = go.GetComponentsInChildren<Text>();
-            textQuadra[0].text = texto;
-            textQuadra[1].text = texto2;
+            Text[] textos = go.GetComponentsInChildren<Text>();
+            textos[0].text = texto;
+            textos[1].text = texto2;
         } 
     }
 
@@ -667,10 +667,10 @@ public class JogarDadosManager : Funcao
         GameObject go = (GameObject)Instantiate(goEfeito, Vector3.zero, Quaternion.identity);
         if (go != null)
         {
-            Text[] textQuadra = go.GetComponentsInChildren<Text>();
-            textQuadra[0].text = texto;
-            textQuadra[1].text = dezena;
-            textQuadra[2].text = unidade;
+            Text[] textos = go.GetComponentsInChildren<Text>();
+            textos[0].text = texto;
+            textos[1].text = dezena;
+            textos[2].text = unidade;
            
             StartCoroutine(DelayAction(4.5f, () =>
                 {
