@@ -252,7 +252,6 @@ public class Funcao : MonoBehaviour
     {
         yield return new WaitForSeconds (dtime);
         callback ();
-        yield break;
     }
 
     public Vector3 Force (GameObject spawn)
