@@ -3,14 +3,14 @@ using Combu;
 using UnityEngine;
 using Xunit;
 
-// One test a job (J1-J13), through the scene as the example builds it.
+// One test a job, through the scene as the example builds it.
 public class Jobs : Cenario
 {
     private const string round = "Canvas/Jogar/SettingsWindow/Jogar/Round/Round";
     private const string soma = "txtSomaDosDados";
 
     [Fact]
-    public void J1_StartCreatesTheProfileAndASecondStartReadsIt()
+    public void StartCreatesTheProfileAndASecondStartReadsIt()
     {
         Iniciar();
         Jogo jogo = gameManager.GetJogo();
@@ -30,7 +30,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J2_TheDeviceAccountIsRegisteredAndAPostedScoreComesBackRanked()
+    public void TheDeviceAccountIsRegisteredAndAPostedScoreComesBackRanked()
     {
         CombuManager.platform = new CombuPlatform();
         Iniciar();
@@ -49,7 +49,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J3_ALaunchThrowsFiveDiceAndShowsTheirSumAndThePoints()
+    public void ALaunchThrowsFiveDiceAndShowsTheirSumAndThePoints()
     {
         Iniciar();
         Cena.Executar(string.Empty);
@@ -64,7 +64,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J4_ATakenOffDieIsThrownAgainAndAFallenOrCockedOneToo()
+    public void ATakenOffDieIsThrownAgainAndAFallenOrCockedOneToo()
     {
         Iniciar();
         Cena.Executar("LancarDados");
@@ -90,7 +90,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J5_ADieHittingASideMovesThatHandAndPlaysTheCollisionSound()
+    public void ADieHittingASideMovesThatHandAndPlaysTheCollisionSound()
     {
         Iniciar();
         Cena.Executar("LancarDados");
@@ -104,7 +104,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J6_RegisteringOpensTheCellsEachColumnAllows()
+    public void RegisteringOpensTheCellsEachColumnAllows()
     {
         Iniciar();
         Cena.Executar("LancarDados");
@@ -134,7 +134,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J7_AChoiceWritesThePointsAndASecondOneReplacesIt()
+    public void AChoiceWritesThePointsAndASecondOneReplacesIt()
     {
         Iniciar();
         Cena.Executar("LancarDados");
@@ -151,7 +151,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J8_ConfirmingWithoutAChoiceIsRefusedAndWithOneStartsTheNextRound()
+    public void ConfirmingWithoutAChoiceIsRefusedAndWithOneStartsTheNextRound()
     {
         Iniciar();
         Cena.Executar("SetConfiguracaoSound true");
@@ -171,7 +171,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J9_TheLastCellPostsTheScoreShowsTheFinalPanelAndKeepsTheRecord()
+    public void TheLastCellPostsTheScoreShowsTheFinalPanelAndKeepsTheRecord()
     {
         string cheia = "1,1,1,1,1,1,,,,1,1,1,1,1,1,1,,";
         Salvar(cheia, cheia, cheia, "1,1,1,1,1,1,,,,1,1,1,1,1,1,,,");
@@ -192,7 +192,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J10_TheSavedSheetComesBackOnlyOutsideTheFreeBuildAndNewGameEmptiesIt()
+    public void TheSavedSheetComesBackOnlyOutsideTheFreeBuildAndNewGameEmptiesIt()
     {
         Salvar("5" + vazia, vazia, vazia, vazia);
         Iniciar();
@@ -214,7 +214,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J11_TheLeaderboardScreenShowsItsTitleAndListAgainAfterAChange()
+    public void TheLeaderboardScreenShowsItsTitleAndListAgainAfterAChange()
     {
         Iniciar();
         Assert.Equal("High Score", Texto("Classificacao/SettingsWindow/Topo/Titulo"));
@@ -226,7 +226,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J12_EachOptionTakesEffect()
+    public void EachOptionTakesEffect()
     {
         Iniciar();
         Cena.Executar("ChangeMaterialDado 1");
@@ -255,7 +255,7 @@ public class Jobs : Cenario
     }
 
     [Fact]
-    public void J13_PanelsShowAndHideQuitEndsTheRunAndTheStoreOpens()
+    public void PanelsShowAndHideQuitEndsTheRunAndTheStoreOpens()
     {
         List<string> fim = new List<string>();
         Application.quitting += () => fim.Add("quit");
